@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -66,9 +68,10 @@ public class TroubleshooterTests
             {
                 List<ReportLabel> results = Scan(panel);
                 Control list = Find<Control>(panel, "lstvReportItems");
-                Assert.Equal(2, list.Controls.Count);
-                Assert.Equal(ReportType.Issue, Assert.Single(results).type);
-                Assert.StartsWith("We have detected 1 issue ", Find<Label>(panel, "tlblProgressHeader").Text);
+                Assert.Equal(6, list.Controls.Count);
+                Assert.Equal(5, results.Count);
+                Assert.Equal(results.Select(r => r.Text).OrderBy(t => t), results.Select(r => r.Text));
+                Assert.StartsWith("We have detected " + results.Count(r => r.type == ReportType.Issue) + " issue", Find<Label>(panel, "tlblProgressHeader").Text);
                 Assert.Contains(Props.baseUrl, list.Controls.OfType<SplitPanelView>().Single().Panel2.Controls[0].Text);
                 Assert.Equal("Restart Service", Find<Button>(panel, "btnHelp").Text);
                 Assert.False(File.Exists(controlFile));
@@ -208,5 +211,33 @@ public class TroubleshooterTests
         Assert.Equal(2, group.getNumTests());
         Assert.False(group.runTests());
         Assert.Empty(reports);
+    }
+
+    [Fact]
+    public void NetworkChecksReportAnUnresolvedNameAndASilentSite()
+    {
+        List<ReportLabel> reports = new List<ReportLabel>();
+        TcpListener site = new TcpListener(IPAddress.Loopback, 0);
+        site.Start();
+        string url = "http://" + site.LocalEndpoint + "/";
+        Thread server = new Thread(() =>
+        {
+            using (TcpClient client = site.AcceptTcpClient())
+            using (StreamReader reader = new StreamReader(client.GetStream()))
+            {
+                while (reader.ReadLine() != "")
+                {
+                }
+                byte[] answer = System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 404 Not Found\r\nContent-Length: 0\r\nConnection: close\r\n\r\n");
+                client.GetStream().Write(answer, 0, answer.Length);
+            }
+        });
+        server.Start();
+        Assert.True(new DnsResolveCheck(reports.Add, "support.invalid").runTests());
+        Assert.True(new SupportSiteCheck(reports.Add, url).runTests());
+        server.Join();
+        site.Stop();
+        Assert.True(new SupportSiteCheck(reports.Add, url).runTests());
+        Assert.Equal(new[] { ReportType.Issue, ReportType.Passed, ReportType.Issue }, reports.Select(r => r.type).ToArray());
     }
 }

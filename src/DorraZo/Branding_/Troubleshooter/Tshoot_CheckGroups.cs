@@ -38,24 +38,32 @@ namespace Ixledor.Help.Troubleshooter {
     internal sealed class DnsChecks : CheckGroup {
 
         public DnsChecks(AbstractTShootCheck.AddReportItem r) {
+
+            checks.Add(new DnsResolveCheck(r));
         }
     }
 
     internal sealed class ProxyChecks : CheckGroup {
 
         public ProxyChecks(AbstractTShootCheck.AddReportItem r) {
+
+            checks.Add(new SystemProxyCheck(r));
         }
     }
 
     internal sealed class ServiceChecks : CheckGroup {
 
         public ServiceChecks(AbstractTShootCheck.AddReportItem r) {
+
+            checks.Add(new SupportSiteCheck(r));
         }
     }
 
     internal sealed class DriverChecks : CheckGroup {
 
         public DriverChecks(AbstractTShootCheck.AddReportItem r) {
+
+            checks.Add(new NetworkAdapterCheck(r));
         }
     }
 

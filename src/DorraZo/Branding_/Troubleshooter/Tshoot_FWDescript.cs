@@ -23,7 +23,11 @@ namespace Ixledor.Help.Troubleshooter {
 
     public enum Program_BR {
         TCP_STACK_HUNG,
-        TWO_ADAPTERS
+        TWO_ADAPTERS,
+        DNS_NOT_RESOLVED,
+        PROXY_IN_USE,
+        SERVICE_NOT_ANSWERING,
+        NO_NETWORK_ADAPTER
     }
 
     public enum ProgramType {
@@ -43,5 +47,13 @@ namespace Ixledor.Help.Troubleshooter {
 
         public const string TSHOOT_CHECK_DRIVER_ADAPTER = "No " + Nouns.NIC + " network adapter was found. Check that it is plugged in and its driver is installed.";
         public const string TWO_ADAPTERS = "More than one " + Nouns.NIC + " network adapter was found. Disable all but one.";
+        public const string DNS_RESOLVED = "The support site's name resolves to an address.";
+        public const string DNS_NOT_RESOLVED = "The support site's name does not resolve to an address. Check your DNS settings.";
+        public const string PROXY_DIRECT = "Requests to the support site go out directly.";
+        public const string PROXY_IN_USE = "Requests to the support site go through a proxy.";
+        public const string SERVICE_ANSWERING = "The support site answers.";
+        public const string SERVICE_NOT_ANSWERING = "The support site does not answer.";
+        public const string NETWORK_ADAPTER = "A network adapter was found.";
+        public const string NO_NETWORK_ADAPTER = "No network adapter was found besides loopback.";
     }
 }
