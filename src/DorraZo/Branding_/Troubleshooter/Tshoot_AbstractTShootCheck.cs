@@ -26,6 +26,14 @@ namespace Ixledor.Help.Troubleshooter {
 
         /// <returns>false to stop the scan</returns>
         public abstract bool runTests();
+
+        /// <summary>
+        /// Reports one result: passed, or else a problem of the given type
+        /// </summary>
+        protected void reportResult(bool passed, string passedText, string problemText, ReportType problem) {
+
+            report(passed ? new ReportLabel(passedText, ReportType.Passed) : new ReportLabel(problemText, problem));
+        }
     }
 
     internal enum ReportType {

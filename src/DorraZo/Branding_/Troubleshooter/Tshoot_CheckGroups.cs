@@ -93,10 +93,7 @@ namespace Ixledor.Help.Troubleshooter {
 
         public override bool runTests() {
 
-            if (description.isLoaded())
-                report(new ReportLabel(description.message, ReportType.Issue));
-            else
-                report(new ReportLabel(description.noun + " " + description.type.ToString().ToLower() + " check passed", ReportType.Passed));
+            reportResult(!description.isLoaded(), description.noun + " " + description.type.ToString().ToLower() + " check passed", description.message, ReportType.Issue);
             return true;
         }
     }

@@ -27,7 +27,7 @@ internal sealed class DnsResolveCheck : AbstractTShootCheck {
         } catch (SocketException) {
             resolved = false;
         }
-        report(resolved ? new ReportLabel(Messages_BR.DNS_RESOLVED, ReportType.Passed) : new ReportLabel(Messages_BR.DNS_NOT_RESOLVED, ReportType.Issue));
+        reportResult(resolved, Messages_BR.DNS_RESOLVED, Messages_BR.DNS_NOT_RESOLVED, ReportType.Issue);
         return true;
     }
 }
@@ -41,7 +41,7 @@ internal sealed class SystemProxyCheck : AbstractTShootCheck {
     public override bool runTests() {
 
         bool direct = WebRequest.GetSystemWebProxy().IsBypassed(new Uri(Props.baseUrl));
-        report(direct ? new ReportLabel(Messages_BR.PROXY_DIRECT, ReportType.Passed) : new ReportLabel(Messages_BR.PROXY_IN_USE, ReportType.Symptom));
+        reportResult(direct, Messages_BR.PROXY_DIRECT, Messages_BR.PROXY_IN_USE, ReportType.Symptom);
         return true;
     }
 }
@@ -74,7 +74,7 @@ internal sealed class SupportSiteCheck : AbstractTShootCheck {
             if (answered)
                 ex.Response.Close();
         }
-        report(answered ? new ReportLabel(Messages_BR.SERVICE_ANSWERING, ReportType.Passed) : new ReportLabel(Messages_BR.SERVICE_NOT_ANSWERING, ReportType.Issue));
+        reportResult(answered, Messages_BR.SERVICE_ANSWERING, Messages_BR.SERVICE_NOT_ANSWERING, ReportType.Issue);
         return true;
     }
 }
@@ -92,7 +92,7 @@ internal sealed class NetworkAdapterCheck : AbstractTShootCheck {
             if (adapter.NetworkInterfaceType != NetworkInterfaceType.Loopback)
                 found = true;
         }
-        report(found ? new ReportLabel(Messages_BR.NETWORK_ADAPTER, ReportType.Passed) : new ReportLabel(Messages_BR.NO_NETWORK_ADAPTER, ReportType.Issue));
+        reportResult(found, Messages_BR.NETWORK_ADAPTER, Messages_BR.NO_NETWORK_ADAPTER, ReportType.Issue);
         return true;
     }
 }
