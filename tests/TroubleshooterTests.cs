@@ -61,12 +61,10 @@ public class TroubleshooterTests
             Assert.Contains(Nouns.NIC, Find<Label>(panel, "lblIntro").Text);
             Assert.True(Find<Button>(panel, "btnExit").Visible);
             Assert.False(Find<Button>(panel, "btnCopyToClipBoard").Enabled);
-            host.GoToNextPage();
-            Assert.True(host.Visible);
-
+            List<ReportLabel> results = null;
             for (int scan = 0; scan < 2; scan++)
             {
-                List<ReportLabel> results = Scan(panel);
+                results = Scan(panel);
                 Control list = Find<Control>(panel, "lstvReportItems");
                 Assert.Equal(6, list.Controls.Count);
                 Assert.Equal(5, results.Count);
@@ -78,7 +76,8 @@ public class TroubleshooterTests
             }
 
             Find<Button>(panel, "btnCopyToClipBoard").PerformClick();
-            Assert.False(host.Visible);
+            Assert.True(host.Visible);
+            Assert.Equal(string.Join(Environment.NewLine, new[] { Find<Label>(panel, "tlblProgressHeader").Text }.Concat(results.Select(r => r.Text))), Clipboard.GetText());
         }
     }
 

@@ -18,7 +18,7 @@ namespace Ixledor.Branding
             { -776473402, "Software checks completed" },
             { -776471788, "Scan completed, removing the control file" },
             { -776473550, "Looking for the control file of an unfinished scan" },
-            { -776473577, "The last scan did not finish. Press Help to scan again, or Copy to go on." },
+            { -776473577, "The last scan did not finish. Press Help to scan again." },
             { -776471948, "Need more help?" },
             { -776471978, "If an issue remains, contact " },
             { -776493854, " or visit " },

@@ -1,6 +1,7 @@
 // Stand-in for the part of System.Management that DeviceConflictCheck calls: Mono's assembly throws
 // NotImplementedException for every query. It answers Win32_NetworkAdapter from this machine's network
-// adapters (System.Net.NetworkInformation), one object each, ProductName being the adapter's description.
+// adapters (System.Net.NetworkInformation), one object each, ProductName being the adapter's description;
+// like WMI, it knows that class in the root\cimv2 namespace only.
 // Built in where the OS is not Windows; on Windows the framework's System.Management is used.
 using System.Collections;
 using System.Collections.Generic;
@@ -11,10 +12,12 @@ namespace System.Management
 {
     public class ManagementScope
     {
-        // The namespace path is not consulted: the stand-in has one source of objects.
         public ManagementScope(string path)
         {
+            Path = path;
         }
+
+        public string Path { get; }
     }
 
     public class ObjectQuery
@@ -29,18 +32,21 @@ namespace System.Management
 
     public class ManagementObjectSearcher
     {
+        private readonly ManagementScope scope;
         private readonly ObjectQuery query;
 
         public ManagementObjectSearcher(ManagementScope scope, ObjectQuery query)
         {
+            this.scope = scope;
             this.query = query;
         }
 
         public ManagementObjectCollection Get()
         {
             string className = Regex.Match(query.QueryString, @"\bfrom\s+(\w+)", RegexOptions.IgnoreCase).Groups[1].Value;
-            if (!string.Equals(className, "Win32_NetworkAdapter", StringComparison.OrdinalIgnoreCase))
-                throw new NotSupportedException("The stand-in answers Win32_NetworkAdapter only: " + query.QueryString);
+            if (!Regex.IsMatch(scope.Path, @"^(\\\\\.\\)?root\\cimv2$", RegexOptions.IgnoreCase)
+                || !string.Equals(className, "Win32_NetworkAdapter", StringComparison.OrdinalIgnoreCase))
+                throw new NotSupportedException("The stand-in answers Win32_NetworkAdapter in root\\cimv2 only: " + scope.Path + " " + query.QueryString);
 
             List<ManagementObject> objects = new List<ManagementObject>();
             foreach (NetworkInterface adapter in NetworkInterface.GetAllNetworkInterfaces())

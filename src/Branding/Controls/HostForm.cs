@@ -8,7 +8,7 @@ using Ixledor.Library;
 namespace Ixledor.Branding
 {
     /// <summary>
-    /// The main window: shows its pages one after the other
+    /// The main window: shows the first page added to it
     /// </summary>
     internal sealed class HostForm : Form
     {
@@ -37,22 +37,6 @@ namespace Ixledor.Branding
             pages[index].Dock = DockStyle.Fill;
             Controls.Add(pages[index]);
             pages[index].SetInitialFocus();
-        }
-
-        public void GoToNextPage()
-        {
-            if (!pages[current].Completed)
-            {
-                return;
-            }
-            if (current + 1 < pages.Count)
-            {
-                ShowPage(current + 1);
-            }
-            else
-            {
-                Close();
-            }
         }
 
         public void ShowHelp(log4net.ILog log)

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Ixledor.Branding;
@@ -501,10 +503,12 @@ partial class TroubleshooterPanel
 
     private void btnCopyToClipBoard_Click(object sender, EventArgs e)
     {
-        if (Host != null)
+        StringBuilder report = new StringBuilder(tlblProgressHeader.Text);
+        foreach (ReportLabel item in lstvReportItems.Controls.OfType<ReportLabel>())
         {
-            Host.GoToNextPage();
+            report.AppendLine().Append(item.Text);
         }
+        Clipboard.SetText(report.ToString());
     }
 
     private void btnExit_Click(object sender, EventArgs e)

@@ -14,7 +14,7 @@ public sealed class DeviceConflictCheck : FWDescript {
         message = Messages_BR.TSHOOT_CHECK_DRIVER_ADAPTER;
     }
     public override bool isLoaded() {
-        ManagementScope scope = new ManagementScope(@"\\.\ROOT\Cimv2\Security\MicrosoftTpm");
+        ManagementScope scope = new ManagementScope(@"\\.\ROOT\Cimv2");
         ObjectQuery op = new ObjectQuery("Select * from Win32_NetworkAdapter");
         ManagementObjectSearcher search = new ManagementObjectSearcher(scope, op);
         ManagementObjectCollection moc = search.Get();
