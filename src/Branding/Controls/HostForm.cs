@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Ixledor.BuildProps;
@@ -12,9 +11,6 @@ namespace Ixledor.Branding
     /// </summary>
     internal sealed class HostForm : Form
     {
-        private readonly List<PanelBase> pages = new List<PanelBase>();
-        private int current = -1;
-
         public HostForm()
         {
             Text = "Troubleshooter";
@@ -23,20 +19,12 @@ namespace Ixledor.Branding
 
         public void AddPage(PanelBase page)
         {
-            pages.Add(page);
-            if (current < 0)
+            if (Controls.Count == 0)
             {
-                ShowPage(0);
+                page.Dock = DockStyle.Fill;
+                Controls.Add(page);
+                page.SetInitialFocus();
             }
-        }
-
-        private void ShowPage(int index)
-        {
-            current = index;
-            Controls.Clear();
-            pages[index].Dock = DockStyle.Fill;
-            Controls.Add(pages[index]);
-            pages[index].SetInitialFocus();
         }
 
         public void ShowHelp(log4net.ILog log)
