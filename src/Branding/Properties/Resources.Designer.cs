@@ -46,7 +46,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap ResourceBitmapOne() {
+    internal static System.Drawing.Bitmap Untitled_1() {
         object obj = GetResourceManager().GetObject("Untitled-1", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -54,7 +54,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap ResourceBitmapTwo() {
+    internal static System.Drawing.Bitmap Header_Ixledor() {
         object obj = GetResourceManager().GetObject("Header_Ixledor", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -62,7 +62,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap ResourceBitmapThree() {
+    internal static System.Drawing.Bitmap Troubleshooter() {
         object obj = GetResourceManager().GetObject("Troubleshooter", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -70,7 +70,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap ResourceBitmapFour() {
+    internal static System.Drawing.Bitmap Troubleshooter_Ixledor() {
         object obj = GetResourceManager().GetObject("Troubleshooter_Ixledor", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -78,7 +78,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap ResourceBitmapFive() {
+    internal static System.Drawing.Bitmap Tshoot_Branding_Header() {
         object obj = GetResourceManager().GetObject("Tshoot_Branding_Header", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -86,7 +86,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap ResourceBitmapSix() {
+    internal static System.Drawing.Bitmap Tshoot_Branding_LogoMain() {
         object obj = GetResourceManager().GetObject("Tshoot_Branding_LogoMain", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -94,7 +94,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap ResourceBitmapSeven() {
+    internal static System.Drawing.Bitmap GenericBrandLogo() {
         object obj = GetResourceManager().GetObject("GenericBrandLogo", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -102,7 +102,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap ResourceBitmapEight() {
+    internal static System.Drawing.Bitmap Troubleshooter_Quavazo() {
         object obj = GetResourceManager().GetObject("Troubleshooter_Quavazo", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }

@@ -333,7 +333,7 @@ partial class TroubleshooterPanel
 
         FlowLayoutPanel detailedResultTxtHolder = new FlowLayoutPanel();
         PictureBox detailedResultIcon = new PictureBox();
-        detailedResultIcon.Image = ImageResources.ResourceBitmapThree();
+        detailedResultIcon.Image = ImageResources.Troubleshooter();
         detailedResultIcon.Size = new Size(20, 20);
         detailedResultIcon.Margin = new Padding(3);
         detailedResultIcon.SizeMode = PictureBoxSizeMode.Zoom;
