@@ -293,30 +293,30 @@ partial class TroubleshooterPanel
         btnHelp.Focus();
         btnCopyToClipBoard.Enabled = true;
 
-        if (nOfRec > 0 && nIgnor > 0)
+        if (numIssues > 0 && numSymptoms > 0)
         {
-            if (nOfRec == 1 && nIgnor == 1)
-                tlblProgressHeader.Text = "We have detected " + nOfRec + " issue and " + nIgnor + " symptom that may require your assistance.";
-            else if (nOfRec == 1)
-                tlblProgressHeader.Text = "We have detected " + nOfRec + " issue and " + nIgnor + " symptoms that may require your assistance.";
-            else if (nIgnor == 1)
-                tlblProgressHeader.Text = "We have detected " + nOfRec + " issues and " + nIgnor + " symptom that may require your assistance.";
+            if (numIssues == 1 && numSymptoms == 1)
+                tlblProgressHeader.Text = "We have detected " + numIssues + " issue and " + numSymptoms + " symptom that may require your assistance.";
+            else if (numIssues == 1)
+                tlblProgressHeader.Text = "We have detected " + numIssues + " issue and " + numSymptoms + " symptoms that may require your assistance.";
+            else if (numSymptoms == 1)
+                tlblProgressHeader.Text = "We have detected " + numIssues + " issues and " + numSymptoms + " symptom that may require your assistance.";
             else
-                tlblProgressHeader.Text = "We have detected " + nOfRec + " issues and " + nIgnor + " symptoms that may require your assistance.";
+                tlblProgressHeader.Text = "We have detected " + numIssues + " issues and " + numSymptoms + " symptoms that may require your assistance.";
         }
-        else if(nOfRec > 0)
+        else if(numIssues > 0)
         {
-            if (nOfRec == 1)
-                tlblProgressHeader.Text = "We have detected " + nOfRec + " issue that may require your assistance";
+            if (numIssues == 1)
+                tlblProgressHeader.Text = "We have detected " + numIssues + " issue that may require your assistance";
             else
-                tlblProgressHeader.Text = "We have detected " + nOfRec + " issues that may require your assistance";
+                tlblProgressHeader.Text = "We have detected " + numIssues + " issues that may require your assistance";
         }
-        else if (nIgnor > 0)
+        else if (numSymptoms > 0)
         {
-            if (nIgnor == 1)
-                tlblProgressHeader.Text = "We have detected " + nIgnor + " symptom that may require your assistance.";
+            if (numSymptoms == 1)
+                tlblProgressHeader.Text = "We have detected " + numSymptoms + " symptom that may require your assistance.";
             else
-                tlblProgressHeader.Text = "We have detected " + nIgnor + " symptoms that may require your assistance.";
+                tlblProgressHeader.Text = "We have detected " + numSymptoms + " symptoms that may require your assistance.";
         }
         else
         {
@@ -352,7 +352,7 @@ partial class TroubleshooterPanel
         RichTextBox mainTxt = new RichTextBox();
         mainTxt.ReadOnly = true;
         mainTxt.Text = StringLookup.Get(-776471978) + Ixledor.BuildProps.Props.supportSub + StringLookup.Get(-776493854) + Ixledor.BuildProps.Props.baseUrl;
-        mainTxt.LinkClicked += new LinkClickedEventHandler(LinkLabel_LinkClicked);
+        mainTxt.LinkClicked += new LinkClickedEventHandler(mainTxt_LinkClicked);
         mainTxt.AutoSize = true;
         mainTxt.BorderStyle = BorderStyle.None;
         mainTxt.Dock = DockStyle.Top;
@@ -381,18 +381,18 @@ partial class TroubleshooterPanel
     private List<CheckGroup> CreateCheckGroups()
     {
         List<CheckGroup> checkGroups = new List<CheckGroup>();
-        checkGroups.Add(new ConnectivityChecks(closure_ReportItemAdded));
-        checkGroups.Add(new DnsChecks(closure_ReportItemAdded));
-        checkGroups.Add(new ProxyChecks(closure_ReportItemAdded));
-        checkGroups.Add(new ServiceChecks(closure_ReportItemAdded));
-        checkGroups.Add(new DriverChecks(closure_ReportItemAdded));
+        checkGroups.Add(new ConnectivityChecks(reportItemAdded));
+        checkGroups.Add(new DnsChecks(reportItemAdded));
+        checkGroups.Add(new ProxyChecks(reportItemAdded));
+        checkGroups.Add(new ServiceChecks(reportItemAdded));
+        checkGroups.Add(new DriverChecks(reportItemAdded));
         return checkGroups;
     }
 
     private void makeReport(object sender, DoWorkEventArgs e)
     {
         List<CheckGroup> checkGroups = CreateCheckGroups();
-        CheckGroup softwareChecks = new SoftwareChecks(closure_ReportItemAdded);
+        CheckGroup softwareChecks = new SoftwareChecks(reportItemAdded);
 
         numTests = 0;
         foreach (CheckGroup group in checkGroups)
@@ -404,14 +404,14 @@ partial class TroubleshooterPanel
 
         for (int i = 0; i < checkGroups.Count; i++)
         {
-            CheckGroup check = checkGroups[i];
-            log.Debug(StringLookup.Get(-776472753) + check.GetType().ToString() + StringLookup.Get(-776474171));
-            if (!check.runTests())
+            CheckGroup group = checkGroups[i];
+            log.Debug(StringLookup.Get(-776472753) + group.GetType().ToString() + StringLookup.Get(-776474171));
+            if (!group.runTests())
             {
                 log.Error(StringLookup.Get(-776472744));
                 break;
             }
-            log.Debug(check.GetType().ToString() + StringLookup.Get(-776473462));
+            log.Debug(group.GetType().ToString() + StringLookup.Get(-776473462));
         }
 
         log.Debug(StringLookup.Get(-776473447));
@@ -431,7 +431,7 @@ partial class TroubleshooterPanel
         this.Invoke(new UiCallback(DisplayPostScanResultIssueResolved));
     }
 
-    private void LinkLabel_LinkClicked(object sender, LinkClickedEventArgs e)
+    private void mainTxt_LinkClicked(object sender, LinkClickedEventArgs e)
     {
         System.Threading.Thread thread;
         System.Threading.ThreadStart threadStart = null;
@@ -453,7 +453,7 @@ partial class TroubleshooterPanel
     #region 0_Create_Method
 
     public static readonly log4net.ILog log = log4net.LogManager.GetLogger(typeof(TroubleshooterPanel));
-    private AbstractTShootCheck.AddReportItem closure_ReportItemAdded;
+    private AbstractTShootCheck.AddReportItem reportItemAdded;
 
     private void AddReportItem(ReportLabel labelToAdd)
     {
@@ -474,25 +474,25 @@ partial class TroubleshooterPanel
         if (!System.IO.File.Exists(file))
             System.IO.File.Create(file).Dispose();
 
-        BackgroundWorker reportResetter = new BackgroundWorker();
-        reportResetter.DoWork += new DoWorkEventHandler(makeReport);
-        reportResetter.ProgressChanged += new ProgressChangedEventHandler(updateStatus);
-        reportResetter.RunWorkerCompleted += new RunWorkerCompletedEventHandler(reportCompleted);
-        reportResetter.WorkerReportsProgress = true;
+        BackgroundWorker reportWorker = new BackgroundWorker();
+        reportWorker.DoWork += new DoWorkEventHandler(makeReport);
+        reportWorker.ProgressChanged += new ProgressChangedEventHandler(updateStatus);
+        reportWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(reportCompleted);
+        reportWorker.WorkerReportsProgress = true;
 
-        nOfRec = 0;
-        nIgnor = 0;
+        numIssues = 0;
+        numSymptoms = 0;
         numChecksCompleted = 0;
         numTests = 0;
         this.Invoke(new UiCallback(ShowScanStarted));
 
         log.Debug("Starting the checks");
-        reportResetter.RunWorkerAsync();
+        reportWorker.RunWorkerAsync();
         log.Debug("Done with checks");
     }
 
-    private int nOfRec; // number of issues found
-    private int nIgnor; // number of symptoms found
+    private int numIssues; // number of issues found
+    private int numSymptoms; // number of symptoms found
     private int numChecksCompleted;
     private int numTests; // total number of tests to run
 

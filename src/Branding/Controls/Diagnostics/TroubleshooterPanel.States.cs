@@ -14,11 +14,11 @@ partial class TroubleshooterPanel
             owner.lstvReportItems.Add(report);
             if (report.type == ReportType.Issue)
             {
-                owner.nOfRec++;
+                owner.numIssues++;
             }
             else if (report.type == ReportType.Symptom)
             {
-                owner.nIgnor++;
+                owner.numSymptoms++;
             }
             owner.numChecksCompleted++;
             owner.barProgress.Value = owner.numChecksCompleted;

@@ -39,6 +39,6 @@ internal sealed partial class TroubleshooterPanel : PanelBase
             btnExit.Visible = false;
         }
         tlblProgressHeader.ForeColor = curTheme.ColorFontLight;
-        closure_ReportItemAdded = new AbstractTShootCheck.AddReportItem(AddReportItem);
+        reportItemAdded = new AbstractTShootCheck.AddReportItem(AddReportItem);
     }
 }
