@@ -282,7 +282,6 @@ partial class TroubleshooterPanel
         ResumeLayout();
     }
 
-    #region 2_Post_Scan_Completed
     private void DisplayPostScanResultIssueResolved()
     {             
         SuspendLayout();
@@ -375,9 +374,7 @@ partial class TroubleshooterPanel
             System.IO.File.Delete(file);
         }
     }
-    #endregion
 
-    #region 1_Create_Report
     private List<CheckGroup> CreateCheckGroups()
     {
         List<CheckGroup> checkGroups = new List<CheckGroup>();
@@ -433,24 +430,17 @@ partial class TroubleshooterPanel
 
     private void mainTxt_LinkClicked(object sender, LinkClickedEventArgs e)
     {
-        System.Threading.Thread thread;
-        System.Threading.ThreadStart threadStart = null;
         LinkClickState state = new LinkClickState();
         state.linkArgs = e;
         try
         {
-            threadStart = new System.Threading.ThreadStart(state.Open);
-            thread = new Thread(threadStart);
-            thread.Start();
+            new Thread(state.Open).Start();
         }
         catch (Exception ex)
         {
             log.Debug("ERROR WITH Link ***CONTACT EMAIL ADDRESS CHECK", ex);
         }
     }
-    #endregion
-
-    #region 0_Create_Method
 
     public static readonly log4net.ILog log = log4net.LogManager.GetLogger(typeof(TroubleshooterPanel));
     private AbstractTShootCheck.AddReportItem reportItemAdded;
@@ -556,8 +546,6 @@ partial class TroubleshooterPanel
             btnHelp.Select();
         }
     }
-
-    #endregion
 
     private delegate void UiCallback();
 
