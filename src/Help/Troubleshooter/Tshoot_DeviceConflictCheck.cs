@@ -1,8 +1,4 @@
 using System;
-using System.Security.Principal;
-
-
-using Ixledor.Library;
 using Ixledor.Help.Troubleshooter;
 using System.Management;
 
@@ -31,9 +27,9 @@ public sealed class DeviceConflictCheck : FWDescript {
             return true;
         else if (nic == 1)
             return false;
-        else
+        else {
             message = Messages_BR.TWO_ADAPTERS;
             return true;
-       
+        }
     }
 }
